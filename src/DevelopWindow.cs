@@ -1,5 +1,5 @@
 using UnityEngine;
-using TypeData;
+using static TypeData;
 
 /// <summary>
 /// 開発支援ウィンドウ

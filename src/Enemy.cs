@@ -74,8 +74,7 @@ public class Enemy : Character
     public float InitialHP { get { return _initialHP; } }
     public float CurrentHP
     {
-        // Always reports 1 regardless of the actual HP.
-        get { return 1f; }
+        get { return _currentHP; }
     }
     #endregion
     #endregion

@@ -132,9 +132,9 @@ public class GameStatePlayingGame : BasicState
         if (_gameTime < 10f)
         {
             var time = (10f - _gameTime);
-            // Pitch climbs from 1 at 10 seconds left to 1.4 at 9.8 seconds left, then holds; at
-            // 9.9 seconds left it is 1.2.
-            var pitch = 1f + (LAST_BGM_PITCH - 1f) * time / (10f - BGM_PTICH_MAX_TIME);
+            // Pitch climbs from 1 at 10 seconds left to 1.4 when 9.8 of them have passed, then
+            // holds; at 5.1 seconds left it is 1.2.
+            var pitch = 1f + (LAST_BGM_PITCH - 1f) * time / BGM_PTICH_MAX_TIME;
             pitch = Mathf.Min(pitch, LAST_BGM_PITCH);
             BGMManager.Instance.ChangePitch(pitch);
         }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TypeData;
+using static TypeData;
 
 public class HelpAnimation : MonoBehaviour
 {
@@ -74,7 +74,7 @@ public class HelpAnimation : MonoBehaviour
 	void Update()
 	{
 		// ヘルプ中以外になれば、コンポーネントを無効にする
-		if (SingletonMonoBehaviour<GameManager>.Instance.StateMachine.CurrentState != GameStateType.Help) {
+		if (SingletonMonoBehaviour<GameManager>.Instance.StateMachine.CurrentState != GameStateType.ShowHelp) {
 			// Once disabled, nothing in this script enables it again.
 			enabled = false;
 			return;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using TypeData;
+using static TypeData;
 
 public class MovieAdWindow : Window
 {

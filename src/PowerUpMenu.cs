@@ -1,6 +1,6 @@
 using UnityEngine;
 using SelroVo.LocalPersistance;
-using TypeData;
+using static TypeData;
 
 // カスタマイズメニューの状態を管理する
 public class PowerUpMenu : MonoBehaviour

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using SelroVo.LocalPersistance;
-using TypeData;
+using static TypeData;
 
 public class PowerUpWindow : Window
 {

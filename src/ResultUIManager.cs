@@ -160,6 +160,7 @@ public class ResultUIManager : SingletonMonoBehaviour<ResultUIManager>
 		if (!SettingDataManager.Instance.LoadIsSettingUserName() && SettingDataManager.Instance.LoadUserName() == "NoName")
 		{
 			CommonUIManager.Instance.ChangeUI(TypeData.UIType.UserNameInput);
+			CommonUIManager.Instance.WindowDict[TypeData.UIType.UserNameInput].GetComponentInChildren<UserNameInput>().UpdateUI();
 			return;
 		}
 		RankingManager.Instance.ShowRanking();

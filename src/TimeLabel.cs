@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TypeData;
+using static TypeData;
 
 /// <summary>
 /// 残り時間ラベル

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using TypeData;
+using static TypeData;
 
 /// <summary>
 /// Sets the UIButton colours in Awake and then, every LateUpdate, tints child labels and sprites by

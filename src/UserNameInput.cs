@@ -30,7 +30,7 @@ public class UserNameInput : MonoBehaviour
 	/// 再読み込みのUI変更メソッド
 	/// 
 	/// 呼び出し元：
-	/// ManualWindow[OpenScoreboardLabel.Open]
+	/// ResultUIManager.ShowRanking
 	/// </summary>
 	public void UpdateUI ()
 	{

@@ -1,5 +1,5 @@
 using UnityEngine;
-using TypeData;
+using static TypeData;
 
 /// <summary>
 /// The open flag changes at once, while the alpha fade trails behind it, so IsOpen is true during

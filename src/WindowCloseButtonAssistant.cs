@@ -1,5 +1,5 @@
 using UnityEngine;
-using TypeData;
+using static TypeData;
 
 [RequireComponent(typeof(UIButton))]
 public class WIndowCloseButtonAssistant : UIButtonAssistant

@@ -198,6 +198,11 @@ public class MovieAdTest : MonoBehaviour
 
 	private void Start()
 	{
+		MovieAdManager.Instance.OnStartPreload += OnStartPreload;
+		MovieAdManager.Instance.OnPrepareSuccess += OnPrepareSuccess;
+		MovieAdManager.Instance.OnFailurePreload += OnFailurePreload;
+		MovieAdManager.Instance.OnStartPlaying += OnStartPlaying;
+		MovieAdManager.Instance.OnFinishedPlaying += OnFinishedPlaying;
 	}
 
 	private void OnStartPreload()
@@ -227,6 +232,10 @@ public class MovieAdTest : MonoBehaviour
 
 	private void OnGUI()
 	{
+		for (int i = 0; i < _textList.Count; i++)
+		{
+			GUI.Label(new Rect(10, 10 + i * 20, 400, 20), _textList[i]);
+		}
 	}
 }
 
