@@ -83,8 +83,8 @@ public static class Driver
 			var bgm = BGMManager.Instance.GetComponent<AudioSource>();
 			text.Append(bgm.isPlaying ? "bgm " + bgm.clip.name + " pitch " + Number(bgm.pitch) : "bgm stopped");
 			if (SettingDataManager.Instance.LoadIsMute(true)) text.Append(" (muted)");
-			var se = SEManager.Instance.GetComponents<AudioSource>().Where(s => s.isPlaying).Select(s => s.clip.name);
-			text.Append(" | se " + string.Join(" ", se) + (SettingDataManager.Instance.LoadIsMute(false) ? " (muted)" : ""));
+			var se = SEManager.Instance.GetComponents<AudioSource>().Where(s => s.isPlaying).Select(s => " " + s.clip.name);
+			text.Append(" | se" + string.Concat(se) + (SettingDataManager.Instance.LoadIsMute(false) ? " (muted)" : ""));
 			text.AppendLine();
 		}
 		if (Camera.main == null || GameManager.Instance == null) return text.ToString();
