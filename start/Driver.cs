@@ -32,10 +32,10 @@ public static class Driver
 		EngineLoop.Frame();
 	}
 
-	/// <summary>Sends OnClick to the UI button on the active object named name, then runs a frame.</summary>
+	/// <summary>Sends OnClick to the UI button that shows on the active object named name, then runs a frame.</summary>
 	public static bool Click(string name)
 	{
-		var button = Find<UIButton>().FirstOrDefault(b => b.name == name);
+		var button = Find<UIButton>().FirstOrDefault(b => b.name == name && Shows(b.GetComponent<UISprite>()));
 		if (button == null) return false;
 		button.SendMessage("OnClick");
 		EngineLoop.Frame();

@@ -33,9 +33,10 @@ public abstract class Play : IDisposable
 	}
 
 	/// <summary>Boots, waits out the help screen's cover and taps: the round begins.</summary>
-	protected static void StartRound()
+	protected static void StartRound(Action atHelp = null)
 	{
 		ToHelp();
+		atHelp?.Invoke();
 		Driver.Wait(3.1f);
 		Driver.Tap(480, 600);
 	}

@@ -11,14 +11,15 @@ public class ResultTests : Play
 	/// <summary>A round with the given wallet and Atk, fought for the given seconds, up to the Result screen.</summary>
 	private static void ToResult(int wallet = 0, float fightSeconds = 0)
 	{
-		ToHelp();
-		GameDataManager.Instance.AddHaveCoin(wallet);
-		GameDataManager.Instance.SaveStatus(StatusType.Atk, 0, 100f);
-		Driver.Wait(3.1f);
-		Driver.Tap(480, 600);
+		StartRound(() =>
+		{
+			GameDataManager.Instance.AddHaveCoin(wallet);
+			GameDataManager.Instance.SaveStatus(StatusType.Atk, 0, 100f);
+		});
 		Driver.Wait(1.4f);
 		Fight(fightSeconds);
 		for (int i = 0; i < 2400 && State != GameStateType.Result; i++) Driver.Wait(1f / 60);
+		Driver.Wait(0.45f);
 	}
 
 	private static AudioSource Bgm { get { return BGMManager.Instance.GetComponent<AudioSource>(); } }
@@ -180,6 +181,7 @@ public class ResultTests : Play
 		Assert.Equal(UIType.UserNameInput, CommonUIManager.Instance.CurrentUIType);
 		Assert.Equal("NoName", Label("NameLabel").text);
 		Driver.Click("NameCloseButton");
+		Driver.Wait(0.5f);
 		Driver.Click("RankingButton");
 		Assert.Contains("Ranking HighScore:\n1. NoName 0", Output.ToString().Replace("\r", ""));
 

@@ -110,10 +110,7 @@ public class RoundTests : Play
 	[Fact]
 	public void KilledEnemyDropsItsCoinsTimesMoneyRateLargestTierFirstAndTheHeroCollectsThem()
 	{
-		ToHelp();
-		GameDataManager.Instance.SaveStatus(StatusType.MoneyRate, 10, 12f);
-		Driver.Wait(3.1f);
-		Driver.Tap(480, 600);
+		StartRound(() => GameDataManager.Instance.SaveStatus(StatusType.MoneyRate, 10, 12f));
 		Driver.Wait(1.4f);
 		var dropped = new List<Coin.CoinType>();
 		int frames = 0;
@@ -135,10 +132,7 @@ public class RoundTests : Play
 	[Fact]
 	public void EnemiesAppearUpToTheLimitForTheKillsWithStrongerKindsLater()
 	{
-		ToHelp();
-		GameDataManager.Instance.SaveStatus(StatusType.Atk, 10, 100f);
-		Driver.Wait(3.1f);
-		Driver.Tap(480, 600);
+		StartRound(() => GameDataManager.Instance.SaveStatus(StatusType.Atk, 10, 100f));
 		Driver.Wait(1.35f);
 		Assert.Single(All<Enemy>());
 		Assert.Equal("Zipper", All<Enemy>()[0].EnemyKey);
@@ -157,10 +151,7 @@ public class RoundTests : Play
 	[Fact]
 	public void EveryTenthKillLeavesAnItemWhoseEffectClearsTheEnemiesAndHoldsTheSpawn()
 	{
-		ToHelp();
-		GameDataManager.Instance.SaveStatus(StatusType.Atk, 10, 100f);
-		Driver.Wait(3.1f);
-		Driver.Tap(480, 600);
+		StartRound(() => GameDataManager.Instance.SaveStatus(StatusType.Atk, 10, 100f));
 		Driver.Wait(1.4f);
 		int frames = 0;
 		while (All<Item>().Length == 0 && frames++ < 1200) Fight(1f / 60);

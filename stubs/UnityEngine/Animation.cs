@@ -49,8 +49,6 @@ namespace UnityEngine
 
 		public AnimationClip GetClip(string name) { return _clips.Find(c => c.name == name); }
 
-		public bool IsPlaying(string name) { return States[name].playing; }
-
 		public void CrossFade(string name, float fadeLength) { Play(name); }
 
 		public void Play() { if (clip != null) Play(clip.name); }

@@ -35,7 +35,7 @@ namespace UnityEngine
 		public Material material;
 	}
 
-	public enum TextureFormat { RGB24, RGBA32 }
+	public enum TextureFormat { RGB24 }
 
 	public class Texture : Object
 	{
