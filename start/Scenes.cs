@@ -30,11 +30,6 @@ internal static class Scenes
 			Resources.Register((bgm ? "Audio/BGM/" : "Audio/SE/") + name, new AudioClip { name = name, length = bgm ? 60f : 0.5f });
 		}
 
-		var atlas = Obj("UI").Add<UIAtlas>();
-		foreach (var sprite in new[] { ImageName.OFF_SPRITE_NAME, ImageName.ON_SPRITE_NAME, "Button", "Target", "Finger" })
-			atlas.spriteList.Add(new UISpriteData { name = sprite });
-		Resources.Register("Images/Atlas/UI", atlas.gameObject);
-
 		Resources.Register("Prefabs/Coin", CoinPrefab());
 		Resources.Register("Prefabs/UI/Target", TargetPrefab());
 		Resources.Register("Prefabs/Shadow", Obj("Shadow"));
@@ -133,7 +128,7 @@ internal static class Scenes
 		itemManager.Add<ItemManager>().Wire("_orizinalItem", item);
 
 		foreach (var manager in new[] { typeof(BGMManager), typeof(SEManager), typeof(GameDataManager), typeof(SettingDataManager),
-			typeof(RankingManager), typeof(SocialManager), typeof(DevelopmentManager), typeof(ImageManager) })
+			typeof(RankingManager), typeof(SocialManager), typeof(DevelopmentManager) })
 			Obj(manager.Name).AddComponent(manager);
 		var ads = Obj("MovieAdManager");
 		ads.Add<MovieAdManager>().Wire("_movieRewardUtility", ads.Add<AdfurikunMovieRewardUtility>());
