@@ -59,6 +59,7 @@ internal static class UI
 	private static GameObject BuildPlaying(GameObject panel)
 	{
 		var time = Label("TimeLabel", panel.transform, "30.00", 0, 0.85f);
+		time.color = Color.yellow;
 		var blink = time.gameObject.Add<TweenScale>();
 		blink.from = new Vector3(1.3f, 1.3f, 1.3f);
 		blink.to = Vector3.one;
