@@ -12,10 +12,7 @@ public static class PhysicsExtentsion
 	public static RaycastHit RaycastAndDraw(Ray ray, float distance, int layerMask)
 	{
 		RaycastHit hit;
-		if (!Physics.Raycast(ray, out hit, distance, layerMask))
-		{
-			hit = new RaycastHit();
-		}
+		Physics.Raycast(ray, out hit, distance, layerMask);
 		Debug.DrawRay(ray.origin, ray.direction * distance);
 		return hit;
 	}

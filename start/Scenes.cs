@@ -111,7 +111,7 @@ internal static class Scenes
 		gameManager.Add<GameManager>()
 			.Wire("_effectObjectPool", effects).Wire("_shadowProjector", shadows).Wire("_coinPool", coins).Wire("_player", player)
 			.Wire("_enemyPhysicMaterial", new PhysicMaterial { name = "Enemy", dynamicFriction = 0.6f })
-			.Wire("_cadaverPhysicMaterial", new PhysicMaterial { name = "Cadaver", dynamicFriction = 0.1f, bounciness = 0.5f });
+			.Wire("_cadaverPhysicMaterial", new PhysicMaterial { name = "Cadaver", dynamicFriction = 0.1f });
 
 		var enemyManager = Obj("EnemyManager");
 		var pool = Obj("EnemyObjectPool", enemyManager.transform, 0, -20, 0);

@@ -22,7 +22,6 @@ internal static class UI
 		var prior = Obj("PriorToUICamera", root.transform).Add<Camera>();
 		prior.transform.position = new Vector3(0, 3, -10);
 		prior.orthographicSize = 4.5f;
-		prior.depth = 2;
 
 		var help = Window<Window>("HelpPanel", root.transform);
 		BuildHelp(help.transform);

@@ -7,7 +7,6 @@ namespace UnityEngine
 		public float orthographicSize = 5f;
 		public Rect rect = new Rect(0f, 0f, 1f, 1f);
 		public float nearClipPlane = 0.3f;
-		public float depth;
 
 		/// <summary>The enabled camera tagged MainCamera.</summary>
 		public static Camera main

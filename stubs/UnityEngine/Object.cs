@@ -33,21 +33,9 @@ namespace UnityEngine
 
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 
-		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-
 		internal static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
-		public static Object Instantiate(Object original)
-		{
-			if (original is GameObject go) return Clone(go);
-			if (original is Component c)
-			{
-				var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-				Clone(c.gameObject, map);
-				return (Object)map[c];
-			}
-			throw new ArgumentException("Instantiate: cannot copy " + original);
-		}
+		public static Object Instantiate(Object original) { return Clone((GameObject)original); }
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
@@ -76,8 +64,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			var list = new List<T>();
@@ -90,11 +76,7 @@ namespace UnityEngine
 		// [SerializeField] fields, every reference into the copied hierarchy pointed at the copy.
 		private static GameObject Clone(GameObject original)
 		{
-			return Clone(original, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
-		}
-
-		private static GameObject Clone(GameObject original, Dictionary<object, object> map)
-		{
+			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			EngineLoop.holdAwake++;
 			GameObject copy;
 			try

@@ -11,7 +11,6 @@ namespace UnityEngine
 	public class PhysicMaterial : Object
 	{
 		public float dynamicFriction = 0.6f;
-		public float bounciness;
 	}
 
 	public class Rigidbody : Component

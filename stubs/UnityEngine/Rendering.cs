@@ -26,8 +26,7 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		public int emitCount;
-		public void Emit() { emitCount++; }
+		public void Emit() { }
 	}
 
 	public class Projector : Behaviour
@@ -37,27 +36,13 @@ namespace UnityEngine
 
 	public enum TextureFormat { RGB24 }
 
-	public class Texture : Object
-	{
-		public int width;
-		public int height;
-	}
+	public class Texture : Object { }
 
 	public class Texture2D : Texture
 	{
-		private readonly Color[] _pixels;
-
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap)
-		{
-			this.width = width;
-			this.height = height;
-			_pixels = new Color[width * height];
-		}
-
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { }
 		public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) { }
-
-		public void SetPixel(int x, int y, Color color) { _pixels[y * width + x] = color; }
-
+		public void SetPixel(int x, int y, Color color) { }
 		public void Apply() { }
 	}
 
@@ -68,7 +53,6 @@ namespace UnityEngine
 		/// <summary>One thing drawn by OnGUI: a texture or a label, with the colour it was drawn in.</summary>
 		public class Drawing
 		{
-			public Rect rect;
 			public Color color;
 			public Texture texture;
 			public string text;
@@ -79,12 +63,12 @@ namespace UnityEngine
 
 		public static void DrawTexture(Rect position, Texture image)
 		{
-			drawn.Add(new Drawing { rect = position, color = color, texture = image });
+			drawn.Add(new Drawing { color = color, texture = image });
 		}
 
 		public static void Label(Rect position, string text)
 		{
-			drawn.Add(new Drawing { rect = position, color = color, text = text });
+			drawn.Add(new Drawing { color = color, text = text });
 		}
 	}
 }
