@@ -42,10 +42,10 @@ public static class Driver
 		return true;
 	}
 
-	/// <summary>Puts the text into the active UIInput and submits it, then runs a frame.</summary>
+	/// <summary>Puts the text into the UIInput that shows (its label, through its panels' alpha) and submits it, then runs a frame.</summary>
 	public static bool Type(string text)
 	{
-		var input = Find<UIInput>().FirstOrDefault();
+		var input = Find<UIInput>().FirstOrDefault(i => Shows(i.GetComponentInChildren<UILabel>()));
 		if (input == null) return false;
 		input.value = text;
 		input.Submit();

@@ -176,6 +176,7 @@ public class ResultTests : Play
 	public void RankingAsksForANameOnceThenShowsTheBoard()
 	{
 		ToResult();
+		Assert.False(Driver.Type("Mallory"));
 		Driver.Click("RankingButton");
 		Driver.Wait(0.5f);
 		Assert.Equal(UIType.UserNameInput, CommonUIManager.Instance.CurrentUIType);
