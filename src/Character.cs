@@ -51,9 +51,10 @@ public class Character : MonoBehaviour
     protected virtual void EndHitStop()
     {
         _hitStopTime = 0;
-        // Restores the velocity saved at the start, since a kinematic body loses its motion.
-        _rigidbody.velocity = _previousVelocity;
+        // Restores the velocity saved at the start, since a kinematic body loses its motion; only a
+        // body no longer kinematic takes it.
         _rigidbody.isKinematic = false;
+        _rigidbody.velocity = _previousVelocity;
         ResumeAnimation();
     }
     
@@ -64,8 +65,9 @@ public class Character : MonoBehaviour
     {
         // A new stop overwrites the remaining time rather than adding to it.
         _hitStopTime = hitStopTime;
-        // Velocity must be saved before the body goes kinematic.
-        _previousVelocity = _rigidbody.velocity;
+        // Velocity must be saved before the body goes kinematic; a body already frozen keeps the one
+        // saved by the first stop.
+        if (!_rigidbody.isKinematic) _previousVelocity = _rigidbody.velocity;
         _rigidbody.isKinematic = true;
 
         StopAnimation();

@@ -103,6 +103,7 @@ public class Enemy : Character
         // Rigidbodyの初期化
         _rigidbody.useGravity = false;
         _rigidbody.velocity = Vector3.zero;
+        _forcePower = Vector3.zero;
         // Restores the living material, since death swaps it for the corpse one.
         _collider.material = SingletonMonoBehaviour<GameManager>.Instance.EnemyPhysicMaterial;
 

@@ -26,7 +26,7 @@ public static class EnemyData
         new Vector3(-1.5f, 3, 0.3f),
 
         new Vector3(0, 1, 0.3f),
-        new Vector3(-1, 2, 0.3f),
+        new Vector3(0, 2, 0.3f),
         new Vector3(0, 3, 0.3f),
 
         new Vector3(1.5f, 1, 0.3f),

@@ -105,9 +105,9 @@ public class EnemyManager : SingletonMonoBehaviour<EnemyManager>
 	{
 		// コインを出現させる
 		int coin = EnemyData.GetCoin(enemy.GetComponent<Enemy>().EnemyKey);
-		// The rate is cast to int before multiplying, so fractions are dropped; for example 1.5
-		// acts as 1 and 0.9 gives 0 coins.
-		coin *= (int)GameManager.Instance.Player.Status.StatusDic[TypeData.StatusType.MoneyRate];
+		// The rate multiplies first and only the product is cast to int; for example 3 coins at 1.5
+		// give 4.
+		coin = (int)(coin * GameManager.Instance.Player.Status.StatusDic[TypeData.StatusType.MoneyRate]);
 		GameManager.Instance.GenerateCoins(coin, enemy.transform.position, false);
 
 		// リストから削除

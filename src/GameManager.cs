@@ -132,9 +132,10 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 	// リワードコインを計算
 	public void CalcRewardCoin(int acquiredCoin)
 	{
-		// 0コインの時は計算しない
+		// 0コインの時は計算しない(リワードなし)
 		if (acquiredCoin == 0)
 		{
+			_rewardCoin = 0;
 			return;
 		}
 

@@ -40,8 +40,9 @@ public class TimeLabel : MonoBehaviour
 	/// </summary>
 	public void Init(float time)
 	{
-		// ラベルの色を元に戻す
+		// ラベルの色と点滅開始の秒数を元に戻す
 		_label.color = _normalColor;
+		_animationStartTime = 10;
 		SetTime (time);
 	}
 

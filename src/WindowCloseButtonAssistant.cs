@@ -2,7 +2,7 @@ using UnityEngine;
 using static TypeData;
 
 [RequireComponent(typeof(UIButton))]
-public class WIndowCloseButtonAssistant : UIButtonAssistant
+public class WindowCloseButtonAssistant : UIButtonAssistant
 {
 	public Window TargetWindow;
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class FixShaderQueue : MonoBehaviour {
 	public int AddQueue = 1;
@@ -297,8 +298,8 @@ public static class CommonCalculator {
 		// base100 = 10, compbase = 1000, perbase = 125, and the int Range gives 0..999, so the
 		// chance is 12.5%. For 30, compbase is 100 and the chance is 30%.
 		int decimalNum = 0;
-		if(percent.ToString().IndexOf(".") > 0){
-			decimalNum = percent.ToString().Split (".")[1].Length;
+		if(percent.ToString(CultureInfo.InvariantCulture).IndexOf(".") > 0){
+			decimalNum = percent.ToString(CultureInfo.InvariantCulture).Split (".")[1].Length;
 		}
 		int base100 = (int)Mathf.Pow(10f, (float)decimalNum);
 		int compbase = 100 * base100;

@@ -49,6 +49,7 @@ public class ResultTests : Play
 		Assert.Equal("0", Label("Score").text);
 		Assert.Equal(score.ToString("#,#"), Label("HighScore").text);
 		Assert.DoesNotContain(All<UILabel>(), l => l.name == "NewRecord");
+		Assert.Equal(0, GameManager.Instance.RewardCoin);
 	}
 
 	[Fact]

@@ -108,6 +108,36 @@ public class RoundTests : Play
 	}
 
 	[Fact]
+	public void HitStopsGiveBackTheMotionTheyFrozeAndAReusedEnemyForgetsItsLastKnockback()
+	{
+		StartRound();
+		Driver.Wait(1.4f);
+		var player = GameManager.Instance.Player;
+		player.Rigidbody.velocity = new Vector3(0f, 6f, 0f);
+		player.StartHitStop(0.2f);
+		Frames(6);
+		player.StartHitStop(0.2f);
+		float height = player.transform.position.y;
+		Frames(6);
+		Assert.Equal(height, player.transform.position.y);
+		while (player.IsPlayingHitStop) Frames(1);
+		Frames(1);
+		Assert.InRange(player.Rigidbody.velocity.y, 5f, 6f);
+
+		var enemy = LiveEnemy();
+		enemy.HitAttack(1, new Vector3(60f, 0f, 0f), 1f);
+		enemy.StartHitStop(0.2f);
+		for (int i = 0; i < 90 && enemy.gameObject.activeSelf; i++) Frames(1);
+		Frames(1);
+		Assert.True(enemy.gameObject.activeSelf && enemy.IsAlive);
+		var at = enemy.transform.position;
+		Assert.True(enemy.HitAttack(2, Vector3.zero, 0.5f));
+		enemy.StartHitStop(0.05f);
+		Frames(30);
+		Assert.InRange((enemy.transform.position - at).magnitude, 0f, 0.01f);
+	}
+
+	[Fact]
 	public void KilledEnemyDropsItsCoinsTimesMoneyRateLargestTierFirstAndTheHeroCollectsThem()
 	{
 		StartRound(() => GameDataManager.Instance.SaveStatus(StatusType.MoneyRate, 10, 12f));
@@ -213,5 +243,7 @@ public class RoundTests : Play
 		Driver.Wait(0.5f);
 		Assert.True(GameManager.Instance.Player.gameObject.activeSelf);
 		Assert.Equal("30.00", Label("TimeLabel").text);
+		Driver.Wait(22f);
+		Assert.Equal(0f, Label("TimeLabel").color.g);
 	}
 }

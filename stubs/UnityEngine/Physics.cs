@@ -15,9 +15,12 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public Vector3 velocity;
+		// A kinematic body has no velocity: going kinematic clears it, and one set while kinematic is dropped.
+		private Vector3 _velocity;
+		[SerializeField] private bool _isKinematic;
+		public Vector3 velocity { get { return _velocity; } set { if (!_isKinematic) _velocity = value; } }
+		public bool isKinematic { get { return _isKinematic; } set { _isKinematic = value; if (value) _velocity = Vector3.zero; } }
 		public bool useGravity = true;
-		public bool isKinematic;
 		public float mass = 1f;
 		private Vector3 _pendingVelocity;
 
