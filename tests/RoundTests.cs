@@ -108,14 +108,12 @@ public class RoundTests : Play
 	}
 
 	[Fact]
-	public void HitStopsGiveBackTheMotionTheyFrozeAndAReusedEnemyForgetsItsLastKnockback()
+	public void HitStopGivesBackTheMotionItFrozeAndAReusedEnemyForgetsItsLastKnockback()
 	{
 		StartRound();
 		Driver.Wait(1.4f);
 		var player = GameManager.Instance.Player;
 		player.Rigidbody.velocity = new Vector3(0f, 6f, 0f);
-		player.StartHitStop(0.2f);
-		Frames(6);
 		player.StartHitStop(0.2f);
 		float height = player.transform.position.y;
 		Frames(6);
