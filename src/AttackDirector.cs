@@ -15,7 +15,7 @@ public class AttackDirector : MonoBehaviour
 
     public void Play(Enemy enemy)
     {
-        Player player = SingletonMonoBehaviour<GameManager>.Instance.Player;
+        Player player = GameManager.Instance.Player;
 
         // ヒットストップ
         float hitStopTime = HIT_STOP_TIME_DEATH;
@@ -34,13 +34,13 @@ public class AttackDirector : MonoBehaviour
         {
             animationName = PlayerAnimation.AnimationType.Attack3.ToString();
         }
-        GameObject effect = SingletonMonoBehaviour<GameManager>.Instance.GetEffect
+        GameObject effect = GameManager.Instance.GetEffect
         (
             animationName,
             enemy.Center.transform.position,
             Quaternion.identity
         );
-        SingletonMonoBehaviour<SEManager>.Instance.PlaySE( string.Format(ATTACK_SE_NAME_FORMAT, player.PlayerAnimation.CurrentAnimation) );
+        SEManager.Instance.PlaySE( string.Format(ATTACK_SE_NAME_FORMAT, player.PlayerAnimation.CurrentAnimation) );
 
         // 演出
         player.StartHitStop(hitStopTime);
@@ -48,6 +48,6 @@ public class AttackDirector : MonoBehaviour
         enemy.StartHitStop(hitStopTime);
 
         // カメラ
-        SingletonMonoBehaviour<CameraController>.Instance.PlaySwing(hitStopTime, !enemy.IsAlive);
+        CameraController.Instance.PlaySwing(hitStopTime, !enemy.IsAlive);
     }
 }

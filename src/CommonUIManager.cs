@@ -52,7 +52,7 @@ public class CommonUIManager : SingletonMonoBehaviour<CommonUIManager>
 
         // Any instance that is not the singleton destroys itself before it registers panels or
         // survives scene loads.
-        if (this != SingletonMonoBehaviour<CommonUIManager>.Instance)
+        if (this != Instance)
         {
             DestroyImmediate(this.gameObject);
             return;

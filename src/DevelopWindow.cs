@@ -21,13 +21,13 @@ public class DevelopWindow : Window
 	void Awake()
 	{
 		// 各リンクを開くコールバック
-		EventDelegate.Add (_allAppButton.GetComponent<UIButton> ().onClick, SingletonMonoBehaviour<DevelopmentManager>.Instance.OpenAllApp);
-		EventDelegate.Add (_twitterButton.GetComponent<UIButton> ().onClick, SingletonMonoBehaviour<DevelopmentManager>.Instance.OpenTwitterAccount);
-		EventDelegate.Add (_reviewButton.GetComponent<UIButton> ().onClick, SingletonMonoBehaviour<DevelopmentManager>.Instance.OpenReviewPage);
-		EventDelegate.Add (_mailButton.GetComponent<UIButton> ().onClick, SingletonMonoBehaviour<DevelopmentManager>.Instance.OpenMailer);
+		EventDelegate.Add (_allAppButton.GetComponent<UIButton> ().onClick, DevelopmentManager.Instance.OpenAllApp);
+		EventDelegate.Add (_twitterButton.GetComponent<UIButton> ().onClick, DevelopmentManager.Instance.OpenTwitterAccount);
+		EventDelegate.Add (_reviewButton.GetComponent<UIButton> ().onClick, DevelopmentManager.Instance.OpenReviewPage);
+		EventDelegate.Add (_mailButton.GetComponent<UIButton> ().onClick, DevelopmentManager.Instance.OpenMailer);
 
 		// 閉じるボタンへコールバック
 		EventDelegate.Add (_closeButton.GetComponent<UIButton> ().onClick,
-		                   () => SingletonMonoBehaviour<CommonUIManager>.Instance.ChangeUI (UIType.Result));
+		                   () => CommonUIManager.Instance.ChangeUI (UIType.Result));
 	}
 }

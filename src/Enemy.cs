@@ -105,7 +105,7 @@ public class Enemy : Character
         _rigidbody.velocity = Vector3.zero;
         _forcePower = Vector3.zero;
         // Restores the living material, since death swaps it for the corpse one.
-        _collider.material = SingletonMonoBehaviour<GameManager>.Instance.EnemyPhysicMaterial;
+        _collider.material = GameManager.Instance.EnemyPhysicMaterial;
 
         // -1 never matches a player animation number, so the first hit always lands.
         _lastAttackAnimationNo = -1; // アニメーションが攻撃モーションでない番号
@@ -134,7 +134,7 @@ public class Enemy : Character
     {
         // このオブジェクトを削除
         PlayDestroyEffect();
-        SingletonMonoBehaviour<EnemyManager>.Instance.DestoryEnemy(this.gameObject);
+        EnemyManager.Instance.DestoryEnemy(this.gameObject);
     }
 
     /// <summary>
@@ -145,8 +145,8 @@ public class Enemy : Character
         // Effect spawns at the enemy's x with y and z at zero.
         Vector3 position = Vector3.zero;
         position.x = this.transform.position.x;
-        GameObject go = SingletonMonoBehaviour<GameManager>.Instance.GetEffect("Destory", position, Quaternion.Euler(0, 0, -90));
-        SingletonMonoBehaviour<SEManager>.Instance.PlaySE("SE_Destory");
+        GameObject go = GameManager.Instance.GetEffect("Destory", position, Quaternion.Euler(0, 0, -90));
+        SEManager.Instance.PlaySE("SE_Destory");
     }
     #endregion
 
@@ -236,10 +236,10 @@ public class Enemy : Character
             _isAlive = false;
             
             // タゲリストから除外
-            SingletonMonoBehaviour<TargetManager>.Instance.DeleteTargetFromEnemy(this);
+            TargetManager.Instance.DeleteTargetFromEnemy(this);
 
             // 物理マテリアル変える
-            _collider.material = SingletonMonoBehaviour<GameManager>.Instance.CadaverPhysicMaterial;
+            _collider.material = GameManager.Instance.CadaverPhysicMaterial;
 
             // 一定時間後に破壊
             StartCoroutine(MonoBehaviorExtentsion.DelayMethod(this, DESTORY_LIMIT, DestroySelf));
@@ -279,7 +279,7 @@ public class Enemy : Character
         _isAlive = false;
 
         // タゲリストから除外
-        SingletonMonoBehaviour<TargetManager>.Instance.DeleteTargetFromEnemy(this);
+        TargetManager.Instance.DeleteTargetFromEnemy(this);
 
         // 一定時間後に破壊
         StartCoroutine(MonoBehaviorExtentsion.DelayMethod(this, 0.4f, DestroySelf));

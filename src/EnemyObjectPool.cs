@@ -98,7 +98,7 @@ public class EnemyObjectPool : MonoBehaviour
         target.GetComponent<Enemy>().Init(target.name);
 
       //　影設定
-        SingletonMonoBehaviour<GameManager>.Instance.ShadowProjector.SetShadowTarget(target);
+        GameManager.Instance.ShadowProjector.SetShadowTarget(target);
 
         return target;
     }
@@ -110,7 +110,7 @@ public class EnemyObjectPool : MonoBehaviour
     public void Release(GameObject enemy)
     {
         //　影削除
-        SingletonMonoBehaviour<GameManager>.Instance.ShadowProjector.DeleteShadow(enemy);
+        GameManager.Instance.ShadowProjector.DeleteShadow(enemy);
 
         // Deactivation is what marks the object free for Get.
         enemy.SetActive(false);

@@ -31,7 +31,7 @@ public class FallThroughCatcher : SingletonMonoBehaviour<FallThroughCatcher>
     private void Awake()
     {
         // A second copy destroys itself so only one object receives the fall-through input.
-        if (this != SingletonMonoBehaviour<FallThroughCatcher>.Instance)
+        if (this != Instance)
         {
             Destroy(gameObject);
             return;

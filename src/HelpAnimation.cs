@@ -74,7 +74,7 @@ public class HelpAnimation : MonoBehaviour
 	void Update()
 	{
 		// ヘルプ中以外になれば、コンポーネントを無効にする
-		if (SingletonMonoBehaviour<GameManager>.Instance.StateMachine.CurrentState != GameStateType.ShowHelp) {
+		if (GameManager.Instance.StateMachine.CurrentState != GameStateType.ShowHelp) {
 			// Once disabled, nothing in this script enables it again.
 			enabled = false;
 			return;
@@ -87,8 +87,8 @@ public class HelpAnimation : MonoBehaviour
 
 		// ゲーム中にクリックしたら、ゲームがプレイ状態に移行し、演出終了
 		if (Input.GetMouseButtonDown (0)) {
-			SingletonMonoBehaviour<SEManager>.Instance.PlaySE ("SE_Button");
-			SingletonMonoBehaviour<GameManager>.Instance.StateMachine.ChangeState (GameStateType.PlayingGame);
+			SEManager.Instance.PlaySE ("SE_Button");
+			GameManager.Instance.StateMachine.ChangeState (GameStateType.PlayingGame);
 		}
 
 		// 経過時間更新

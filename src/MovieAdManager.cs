@@ -48,7 +48,7 @@ public class MovieAdManager : SingletonMonoBehaviour<MovieAdManager>
 
 	private void Awake()
 	{
-		if(this != SingletonMonoBehaviour<MovieAdManager>.Instance){
+		if(this != Instance){
 			Destroy(gameObject);
 			return;
 		}

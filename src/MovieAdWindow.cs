@@ -25,7 +25,7 @@ public class MovieAdWindow : Window
 	void Start ()
 	{
 		// 動画の再生を終了した時に動く処理を追加する
-		SingletonMonoBehaviour<MovieAdManager>.Instance.OnFinishedPlaying += OnFinishedPlaying;
+		MovieAdManager.Instance.OnFinishedPlaying += OnFinishedPlaying;
 	}
 	
 	/// <summary>
@@ -37,14 +37,14 @@ public class MovieAdWindow : Window
 	public void UpdateUI()
 	{
 		// 報酬のコイン数を取得
-		_rewordCoin = SingletonMonoBehaviour<GameManager>.Instance.RewardCoin;
+		_rewordCoin = GameManager.Instance.RewardCoin;
 
 		// コール数を減らし、0以下なら表示対象とする
 		_callCount--;
 		bool isOpenWindow = _callCount <= 0;
 
 		// 条件で確認ウィンドウの出力可能にする
-		isOpenWindow = isOpenWindow ? SingletonMonoBehaviour<MovieAdManager>.Instance.CanPlay() : isOpenWindow;
+		isOpenWindow = isOpenWindow ? MovieAdManager.Instance.CanPlay() : isOpenWindow;
 		isOpenWindow = isOpenWindow ? _rewordCoin > 0 : isOpenWindow;
 		if (isOpenWindow) {
 			_callCount = VIEW_CALL_COUNT;
@@ -56,7 +56,7 @@ public class MovieAdWindow : Window
 			_adButton.enabled = true;
 
 			string suffix = "Coins";
-			if (SingletonMonoBehaviour<CommonUIManager>.Instance.GetLanguageType () == LanguageType.Japanese) {
+			if (CommonUIManager.Instance.GetLanguageType () == LanguageType.Japanese) {
 				suffix = "コイン";
 			}
 			// "{0:#,#}" formats the reward with thousand separators. Example: 12345 shows as
@@ -79,7 +79,7 @@ public class MovieAdWindow : Window
 	void OnAdButton()
 	{
 		// 動画コンポーネントに再生を指示します
-		SingletonMonoBehaviour<MovieAdManager>.Instance.Play ();
+		MovieAdManager.Instance.Play ();
 
 		_adButton.enabled = false;
 		
@@ -101,8 +101,8 @@ public class MovieAdWindow : Window
 		// 画面全体に描写が行われるため、すこし待つことで正しい画面の描写を行う
 		StartCoroutine (MonoBehaviorExtentsion.DelayMethod (this, 1.0f, () => {
 			// Uses _rewordCoin as it was at the last UpdateUI, not at the time of the callback.
-			SingletonMonoBehaviour<GameManager>.Instance.GenerateCoins (_rewordCoin, REWARD_COIN_POSITION, true);
-			SingletonMonoBehaviour<SEManager>.Instance.PlaySE ("SE_Reword");
+			GameManager.Instance.GenerateCoins (_rewordCoin, REWARD_COIN_POSITION, true);
+			SEManager.Instance.PlaySE ("SE_Reword");
 		}));
 	}
 }

@@ -107,7 +107,7 @@ public class Player : Character
         _playerAction.Init();
 
         // 影生成
-        SingletonMonoBehaviour<GameManager>.Instance.ShadowProjector.SetShadowTarget(this.gameObject);
+        GameManager.Instance.ShadowProjector.SetShadowTarget(this.gameObject);
     }
 
     public void GameEnd()

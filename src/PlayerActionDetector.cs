@@ -68,7 +68,7 @@ public static class PlayerActionDetector
         }
 
         // ゲーム操作できないなら動けない
-        if (!SingletonMonoBehaviour<GameManager>.Instance.GetCanControllPlayer())
+        if (!GameManager.Instance.GetCanControllPlayer())
         {
             return false;
         }

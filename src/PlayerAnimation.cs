@@ -179,14 +179,14 @@ public class PlayerAnimation : MonoBehaviour
         // ジャンプエフェクト
         if (_currentAnimation == AnimationType.Jump)
         {
-            GameObject effect = SingletonMonoBehaviour<GameManager>.Instance.GetEffect
+            GameObject effect = GameManager.Instance.GetEffect
             (
                 _currentAnimation.ToString(),
                 _player.gameObject.transform.position,
                 Quaternion.identity
             );
 
-            SingletonMonoBehaviour<SEManager>.Instance.PlaySE("SE_Jump");
+            SEManager.Instance.PlaySE("SE_Jump");
         }
 
 

@@ -49,7 +49,7 @@ public class PlayerStatus : MonoBehaviour
         // ステータス取得
         foreach (TypeData.StatusType type in System.Enum.GetValues(typeof(TypeData.StatusType)))
         {
-            float value = SingletonMonoBehaviour<GameDataManager>.Instance.LoadStatus(type);
+            float value = GameDataManager.Instance.LoadStatus(type);
             _statusDic[type] = value;
         }
 

@@ -41,8 +41,8 @@ public class PowerUpMenu : MonoBehaviour
 	/// </summary>
 	public void UpdateUI()
 	{
-		_powerUpCount = SingletonMonoBehaviour<GameDataManager>.Instance.LoadPowerUpCount (_statusType);
-		_status = SingletonMonoBehaviour<GameDataManager>.Instance.LoadStatus (_statusType);
+		_powerUpCount = GameDataManager.Instance.LoadPowerUpCount (_statusType);
+		_status = GameDataManager.Instance.LoadStatus (_statusType);
 
 		// The count is zero-based, so the displayed level is count+1.
 		_cost = StatusCalculator.GetPowerUpCost (_powerUpCount);
@@ -65,7 +65,7 @@ public class PowerUpMenu : MonoBehaviour
 		}
 
 		// 単純比較による、購入可能状態を取得
-		_isEnabled = SingletonMonoBehaviour<GameDataManager>.Instance.LoadHaveCoin () >= _cost;
+		_isEnabled = GameDataManager.Instance.LoadHaveCoin () >= _cost;
 
 		// UIButtonは色の変化が他のUIButtonAssistantと競合するため、変化先の色を設定しておく
 		_upButton.disabledColor = _isEnabled ? Color.white : Color.gray;

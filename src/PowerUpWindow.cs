@@ -23,7 +23,7 @@ public class PowerUpWindow : Window
 		_powerUpMenuDict.Add (StatusType.Speed, _spdUpMenu);
 		_powerUpMenuDict.Add (StatusType.MoneyRate, _moneyRateUpMenu);
 		
-		EventDelegate.Add(_closeButton.GetComponent<UIButton>().onClick, ()=>SingletonMonoBehaviour<CommonUIManager>.Instance.ChangeUI(TypeData.UIType.Result));
+		EventDelegate.Add(_closeButton.GetComponent<UIButton>().onClick, ()=>CommonUIManager.Instance.ChangeUI(TypeData.UIType.Result));
 	}
 	
 	void Start ()
@@ -31,7 +31,7 @@ public class PowerUpWindow : Window
 		// 各性能向上メニューの決定音
 		foreach (KeyValuePair<StatusType, PowerUpMenu> pair in _powerUpMenuDict) {
 			// Setで指定することで、それ以外のコールバック処理を消す
-			EventDelegate.Set (pair.Value.UpButton.onClick, () => SingletonMonoBehaviour<SEManager>.Instance.PlaySE ("SE_PowerUp"));
+			EventDelegate.Set (pair.Value.UpButton.onClick, () => SEManager.Instance.PlaySE ("SE_PowerUp"));
 		}
 		
 		// 性能向上のコールバック
@@ -50,7 +50,7 @@ public class PowerUpWindow : Window
 	/// </summary>
 	public void UpdateUI ()
 	{
-		_coinLabel.UpdateValue (SingletonMonoBehaviour<GameDataManager>.Instance.LoadHaveCoin ());
+		_coinLabel.UpdateValue (GameDataManager.Instance.LoadHaveCoin ());
 		foreach (KeyValuePair<StatusType, PowerUpMenu> pair in _powerUpMenuDict) {
 			pair.Value.UpdateUI ();
 		}
@@ -61,7 +61,7 @@ public class PowerUpWindow : Window
 		base.Open ();
 		// SetValue jumps to the current coin count, and UpdateUI then calls UpdateValue with the
 		// same amount.
-		_coinLabel.SetValue (SingletonMonoBehaviour<GameDataManager>.Instance.LoadHaveCoin ());
+		_coinLabel.SetValue (GameDataManager.Instance.LoadHaveCoin ());
 
 		UpdateUI ();
 	}
@@ -71,7 +71,7 @@ public class PowerUpWindow : Window
 		base.Close ();
 
 		// 戻る際にリザルトのウィンドウが座標移動するので、決定時の座標に戻させる
-		SingletonMonoBehaviour<ResultUIManager>.Instance.UpdateTopLabelUI (false);
+		ResultUIManager.Instance.UpdateTopLabelUI (false);
 	}
 
 	/// <summary>
@@ -101,9 +101,9 @@ public class PowerUpWindow : Window
 		
 		// The coin balance is not checked here. Only the button state shown to the player reflects
 		// affordability.
-		SingletonMonoBehaviour<GameDataManager>.Instance.AddHaveCoin (-menu.Cost);
+		GameDataManager.Instance.AddHaveCoin (-menu.Cost);
 		
-		SingletonMonoBehaviour<GameDataManager>.Instance.SaveStatus (statusType, menu.PowerUpCount + 1, menu.StatusAfterPowerUp);
+		GameDataManager.Instance.SaveStatus (statusType, menu.PowerUpCount + 1, menu.StatusAfterPowerUp);
 		
 		UpdateUI();
 	}

@@ -16,11 +16,11 @@ public class RankLabel : CountUpLabel
 	public void UpdateRank()
 	{
 		// ランキングの順位を取得( ソートされたハイスコアのランキングのみが情報を更新し、フィルタされたランキングはそれを参照するため )
-		int rank = SingletonMonoBehaviour<RankingManager>.Instance.MyRankList [SettingValue.RankingType.HighScore.ToString ()];
+		int rank = RankingManager.Instance.MyRankList [SettingValue.RankingType.HighScore.ToString ()];
 
 		// 取得中なら取得中と表示
 		if (rank == -1) {
-			if (SingletonMonoBehaviour<CommonUIManager>.Instance.GetLanguageType () == LanguageType.Japanese) {
+			if (CommonUIManager.Instance.GetLanguageType () == LanguageType.Japanese) {
 				_label.text = "取得中";
 			} else {
 				_label.text = "Retrieving";
@@ -53,7 +53,7 @@ public class RankLabel : CountUpLabel
 	private void SetFormat (int value)
 	{
 		// 順位の文字列表現を決める
-		if (SingletonMonoBehaviour<CommonUIManager>.Instance.GetLanguageType () == LanguageType.Japanese) {
+		if (CommonUIManager.Instance.GetLanguageType () == LanguageType.Japanese) {
 			_textFormat = "{0}位";
 		} else {
 			_textFormat = "No.{0}";

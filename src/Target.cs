@@ -78,7 +78,7 @@ public class Target : MonoBehaviour
 		if (!_targetedEnemy || !_targetedEnemy.isActiveAndEnabled) {
 			// If a tracked enemy is destroyed or disabled, the target is removed and nothing else
 			// happens this frame.
-			SingletonMonoBehaviour<TargetManager>.Instance.DeleteTarget (gameObject);
+			TargetManager.Instance.DeleteTarget (gameObject);
 			return;
 		}
 
@@ -106,7 +106,7 @@ public class Target : MonoBehaviour
 		Vector3 position = _uiCamera.WorldToViewportPoint (transform.position);
 		// クロスヘアが画面外へ行った場合
 		if (position.x > 1.1f || position.x < -0.1f || position.y > 1.1f || position.y < -0.1f) {
-			SingletonMonoBehaviour<TargetManager>.Instance.DeleteTarget (gameObject);
+			TargetManager.Instance.DeleteTarget (gameObject);
 			return true;
 		}
 
@@ -134,7 +134,7 @@ public class Target : MonoBehaviour
 		}
 
 		// 削除と検知しなかった場合は、ロックされたことを知らせるSEを鳴らす
-		SingletonMonoBehaviour<SEManager>.Instance.PlaySE ("SE_TargetSelected");
+		SEManager.Instance.PlaySE ("SE_TargetSelected");
 	}
 
 	/// <summary>
@@ -186,8 +186,8 @@ public class Target : MonoBehaviour
 	private void OnPress(bool pressed)
 	{
 		// Any press or release event removes the target, because the pressed flag is ignored.
-		SingletonMonoBehaviour<TargetManager>.Instance.DeleteTarget (gameObject);
+		TargetManager.Instance.DeleteTarget (gameObject);
 
-		SingletonMonoBehaviour<SEManager>.Instance.PlaySE ("SE_TargetDiscovered");
+		SEManager.Instance.PlaySE ("SE_TargetDiscovered");
 	}
 }

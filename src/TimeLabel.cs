@@ -69,7 +69,7 @@ public class TimeLabel : MonoBehaviour
 				tweener.ResetToBeginning ();
 			}
 
-			SingletonMonoBehaviour<SEManager>.Instance.PlaySE("SE_TimeCount");
+			SEManager.Instance.PlaySE("SE_TimeCount");
 
 			// アニメーション開始のタイミングを変更する
 			_animationStartTime--;

@@ -79,7 +79,7 @@ public class UIButtonAssistant : MonoBehaviour
 	protected virtual void Update()
 	{
 		// 現UIタイプと変数のUIタイプを比較して、一致すれば、ボタンが有効になる
-		_isEnabled = SingletonMonoBehaviour<CommonUIManager>.Instance.CurrentUIType == _uiType;
+		_isEnabled = CommonUIManager.Instance.CurrentUIType == _uiType;
 	}
 
 	// Updateの後に実行する
@@ -122,7 +122,7 @@ public class UIButtonAssistant : MonoBehaviour
 		// The click callback can still fire while the UI type differs, so the sound is gated on
 		// the enabled flag computed in Update.
 		if (_isEnabled) {
-			SingletonMonoBehaviour<SEManager>.Instance.PlaySE (_seName, 0, 1);
+			SEManager.Instance.PlaySE (_seName, 0, 1);
 		}
 	}
 }

@@ -15,7 +15,7 @@ public class UserNameInput : MonoBehaviour
 	void Start ()
 	{
 		// ユーザー名の取得
-		_userName = SingletonMonoBehaviour<SettingDataManager>.Instance.LoadUserName ();
+		_userName = SettingDataManager.Instance.LoadUserName ();
 
 		// ユーザー名の文字列を設定
 		_input.value = _userName;
@@ -35,16 +35,16 @@ public class UserNameInput : MonoBehaviour
 	public void UpdateUI ()
 	{
 		// ユーザー名の取得
-        _userName = SingletonMonoBehaviour<SettingDataManager>.Instance.LoadUserName();
+        _userName = SettingDataManager.Instance.LoadUserName();
 		// Null or empty names are replaced and stored, so later reads never see an empty name.
 		if (string.IsNullOrEmpty(_userName)) {
 			_userName = "NoName";
-			SingletonMonoBehaviour<SettingDataManager>.Instance.ChangeUserName(_userName);
+			SettingDataManager.Instance.ChangeUserName(_userName);
 		}
 
 		// ユーザー名未設定情報の保存
 		if (_userName == "NoName") {
-			SingletonMonoBehaviour<SettingDataManager>.Instance.SaveIsSettingUserName ();
+			SettingDataManager.Instance.SaveIsSettingUserName ();
 		}
 		
 		// ユーザー名の文字列を設定
@@ -87,6 +87,6 @@ public class UserNameInput : MonoBehaviour
 		_label.text = _userName;
 
 		// ユーザー名の入力情報を保存
-		SingletonMonoBehaviour<SettingDataManager>.Instance.ChangeUserName (_userName);
+		SettingDataManager.Instance.ChangeUserName (_userName);
 	}
 }
