@@ -133,8 +133,8 @@ public class Coin : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // Only colliders on layer 13 collect a coin.
-        if (other.gameObject.layer != 13)
+        // Only colliders on the player layer collect a coin.
+        if (other.gameObject.layer != LayerNo.PLAYER)
         {
             return;
         }
@@ -177,15 +177,15 @@ public class Coin : MonoBehaviour
             GameDataManager.Instance.AddHaveCoin(COIN_PRICE_DICT[_price]);
             ResultUIManager.Instance.UpdateTopLabelUI(true);
 
-            // Reward effects go on layer 16 and round effects on layer 18, so each shows on its
-            // own camera.
-            effect.SetLayer(16, true);
+            // Reward effects go on the PRIOR_TO_UI layer and round effects on BEHIND_MAIN, so each
+            // shows on its own camera.
+            effect.SetLayer(LayerNo.PRIOR_TO_UI, true);
         }
         else
         {
             GameManager.Instance.AddAcquiredCoin(COIN_PRICE_DICT[_price]);
 
-            effect.SetLayer(18, true);            
+            effect.SetLayer(LayerNo.BEHIND_MAIN, true);            
         }
         
         // Deactivating the coin is what frees it for CoinPool.

@@ -72,9 +72,9 @@ public class CoinPool : MonoBehaviour
         freeCoin.GetComponent<Coin>().Init(coinType);
         freeCoin.transform.position = setPostion;
         
-        // Layer 16 marks a reward coin, and MoveCoin uses it to fly to the result counter; layer
-        // 20 means a round coin.
-        freeCoin.SetLayer(isReward ? 16 : 20, false);
+        // The PRIOR_TO_UI layer marks a reward coin, and MoveCoin uses it to fly to the result
+        // counter; the COIN layer means a round coin.
+        freeCoin.SetLayer(isReward ? LayerNo.PRIOR_TO_UI : LayerNo.COIN, false);
 
         GameManager.Instance.ShadowProjector.SetShadowTarget(freeCoin);
     }

@@ -32,7 +32,7 @@ public class Item : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.layer != 13)
+        if (other.gameObject.layer != LayerNo.PLAYER)
         {
             return;
         }

@@ -73,7 +73,7 @@ public class MoveCoin : MonoBehaviour
         }
 
         var target = Vector3.zero;
-        if (gameObject.layer == 16)
+        if (gameObject.layer == LayerNo.PRIOR_TO_UI)
         {
             var targetUIPosFromUiCamera = CommonUIManager.Instance.UICamera.WorldToViewportPoint(ResultUIManager.Instance.CoinLabel.gameObject.transform.position);
             // The depth is the camera's distance to the z=0 plane, so the label maps onto the

@@ -139,7 +139,7 @@ public class ShadowProjector : MonoBehaviour
                 continue;
             }
             //ステージ判定を取得
-            int stageMask = 1 << 11;
+            int stageMask = LayerMaskNo.GROUND;
 
             //光線の発射位置
             Vector3 bodyCenter = set.TargetCenter.transform.position + RAY_START_POINT;

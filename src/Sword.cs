@@ -40,8 +40,8 @@ public class Sword : MonoBehaviour
 
     void Start()
     {
-        // Layer is forced to 12 at Start, so a value set in the scene does not last.
-        gameObject.layer = 12;
+        // Layer is forced to the weapon layer at Start, so a value set in the scene does not last.
+        gameObject.layer = LayerNo.WEAPON;
     }
 
     public void SetPlayer(Player player)

@@ -115,7 +115,7 @@ public class TargetManager : SingletonMonoBehaviour<TargetManager>
 		var ray = _mainCamera.ScreenPointToRay(mousePosition);
 
 		// 敵のレイヤーのみ判定
-		var raycastHit = PhysicsExtentsion.RaycastAndDraw(ray, 100.0F, 1 << 14);
+		var raycastHit = PhysicsExtentsion.RaycastAndDraw(ray, 100.0F, LayerMaskNo.ENEMY);
 		_targetedEnemy = null;
 
 		if (raycastHit.collider)
