@@ -82,11 +82,11 @@ public class EnemyManager : SingletonMonoBehaviour<EnemyManager>
 			// プレイヤーに対しての角度
 			if (enemy.transform.position.x > playerPositionX)
 			{
-				enemy.transform.rotationY(-120.0F);
+				enemy.transform.rotationY(-ValueData.ROTATION_Y);
 			}
 			else
 			{
-				enemy.transform.rotationY(+120.0F);
+				enemy.transform.rotationY(ValueData.ROTATION_Y);
 			}
             
 			// 現れるエフェクトを作る

@@ -71,7 +71,7 @@ public class FadeTransition : MonoBehaviour
         {
             // At 60 fps (deltaTime about 0.0167) each frame adds about 0.056, so a fade takes
             // about 18 frames. Alpha can end slightly above 1, and FadeIn starts from there.
-            _fadeAlpha = _fadeAlpha + Time.deltaTime / 0.3f;
+            _fadeAlpha = _fadeAlpha + Time.deltaTime / ValueData.SCENE_FADE_TIME;
             if (_fadeAlpha >= 1f)
             {
                 FadeOutEnd();
@@ -79,7 +79,7 @@ public class FadeTransition : MonoBehaviour
         }
         else if (_status == Status.FadeIn && _fadeAlpha != 0f)
         {
-            _fadeAlpha = _fadeAlpha - Time.deltaTime / 0.3f;
+            _fadeAlpha = _fadeAlpha - Time.deltaTime / ValueData.SCENE_FADE_TIME;
             if (_fadeAlpha <= 0f)
             {
                 FadeInEnd();

@@ -142,7 +142,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 		// リワード倍率を計算
 		double rewardRate = UnityEngine.Random.Range((float)REWARD_COIN_RATE_AVERAGE - REWARD_COIN_RATE_RAGE, (float)REWARD_COIN_RATE_AVERAGE + REWARD_COIN_RATE_RAGE);
 		// リワードコインを計算
-		_rewardCoin = Mathf.Min((int)(acquiredCoin * rewardRate), 999999999);
+		_rewardCoin = Mathf.Min((int)(acquiredCoin * rewardRate), ValueData.COIN_MAX);
 	}
 
 	public void GenerateCoins(int price, Vector3 setPostion, bool isReward)

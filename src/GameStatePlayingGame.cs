@@ -62,7 +62,7 @@ public class GameStatePlayingGame : BasicState
         _serialCoinLimit = 0;
 
         _canControllPlayer = false;
-        _gameTime = 30f;
+        _gameTime = ValueData.GAME_TIME;
 
         // Gravity is reset on every entry because it is multiplied again on each start.
         Physics.gravity = ValueData.GRAVITY;
@@ -86,10 +86,10 @@ public class GameStatePlayingGame : BasicState
         StartCoroutine(this.DelayMethod(GAME_START_DELAY, () =>
         {
             // Speed 5 keeps gravity unchanged; speed 10 doubles it.
-            Physics.gravity *= player.Status.StatusDic[TypeData.StatusType.Speed] / 5;
+            Physics.gravity *= player.Status.StatusDic[TypeData.StatusType.Speed] / GameDataKeyAndDefult.SPEED_DEFULT;
             _canControllPlayer = true;
             //BGM開始
-            BGMManager.Instance.PlayBGM("BGM_Game", 0.9f);
+            BGMManager.Instance.PlayBGM("BGM_Game", BGMManager.BGM_FADE_SPEED_RATE_HIGH);
         }));
     }
 
@@ -147,7 +147,7 @@ public class GameStatePlayingGame : BasicState
             EnemyManager.Instance.RemoveAllEnemy();
             ItemManager.Instance.RemoveItem();
             TargetManager.Instance.DeleteAllTarget();
-            BGMManager.Instance.FadeOutBGM(0.9f);
+            BGMManager.Instance.FadeOutBGM(BGMManager.BGM_FADE_SPEED_RATE_HIGH);
 
             //プレイヤーの動きを停止
             GameManager.Instance.Player.GameEnd();
@@ -159,7 +159,7 @@ public class GameStatePlayingGame : BasicState
     public void AddAcquiredCoin(int coin)
     {
         // Caps the total at 999999999 so it cannot overflow.
-        _acquiredCoin = Mathf.Min(_acquiredCoin + coin, 999999999);
+        _acquiredCoin = Mathf.Min(_acquiredCoin + coin, ValueData.COIN_MAX);
         PlayingGameUIManger.Instance.CoinLabel.UpdateValue(_acquiredCoin);
 
         // A coin counts toward the chain only if it came within 0.5 seconds of the previous one.

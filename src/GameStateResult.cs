@@ -9,7 +9,7 @@ public class GameStateResult : BasicState
     {
         base.Enter();
 
-        BGMManager.Instance.PlayBGM("BGM_Result", 0.9f);
+        BGMManager.Instance.PlayBGM("BGM_Result", BGMManager.BGM_FADE_SPEED_RATE_HIGH);
 
         CommonUIManager.Instance.ChangeUI(TypeData.UIType.Result);
 
@@ -31,6 +31,6 @@ public class GameStateResult : BasicState
     public override void Exit()
     {
         base.Exit();
-        BGMManager.Instance.FadeOutBGM(0.9f);
+        BGMManager.Instance.FadeOutBGM(BGMManager.BGM_FADE_SPEED_RATE_HIGH);
     }
 }

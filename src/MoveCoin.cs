@@ -108,6 +108,6 @@ public class MoveCoin : MonoBehaviour
         _rigidbody.velocity = direction;
 
         // z is pinned to 0.3 each frame because the velocity has no z part.
-        transform.setPositionZ(0.3f);
+        transform.setPositionZ(ValueData.Z_POSITION);
     }
 }

@@ -96,7 +96,7 @@ public class PlayerAction : MonoBehaviour
         }
         
         // 回転方向取得
-        float rot = 120f; // Y軸を軸にして回転させたい角度
+        float rot = ValueData.ROTATION_Y; // Y軸を軸にして回転させたい角度
         // Faces 120° or -120°, not straight along x.
         Quaternion q = Quaternion.Euler(new Vector3(0, rot * direction, 0));
 

@@ -109,7 +109,7 @@ public class PlayerAnimation : MonoBehaviour
             float speed = 1f;
             float spd = _player.Status.StatusDic[TypeData.StatusType.Speed];
             // Example: speed 5 gives 1.0, speed 5.05 gives 1.003.
-            speed += (spd / 5f - 1f) * ANIMATION_SPEED_UP_RATE; // 係数を使って加算量定義
+            speed += (spd / GameDataKeyAndDefult.SPEED_DEFULT - 1f) * ANIMATION_SPEED_UP_RATE; // 係数を使って加算量定義
             _animation[type.ToString()].speed = speed;
         }
     }

@@ -40,7 +40,7 @@ public class PlayerStatus : MonoBehaviour
         foreach (TypeData.StatusType type in System.Enum.GetValues(typeof(TypeData.StatusType)))
         {
             // Default 1 for every stat until Init loads saved values.
-            _statusDic[type] = 1f;
+            _statusDic[type] = GameDataKeyAndDefult.STATUS_DEFULT;
         }
     }
 
@@ -57,7 +57,7 @@ public class PlayerStatus : MonoBehaviour
         _landingRecoil = LANDING_RECOIL_BASIS;
         // Faster speed shortens recoil sharply: speed 5 gives 0.2 s, speed 5.5 gives about 0.124
         // s.
-        _landingRecoil *= Mathf.Pow(5f / _statusDic[TypeData.StatusType.Speed], LANDING_RECOIL_RATE);
+        _landingRecoil *= Mathf.Pow(GameDataKeyAndDefult.SPEED_DEFULT / _statusDic[TypeData.StatusType.Speed], LANDING_RECOIL_RATE);
     }
     #endregion
 

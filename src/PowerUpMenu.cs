@@ -56,7 +56,7 @@ public class PowerUpMenu : MonoBehaviour
 		_priceLabel.text = _cost.ToString ();
 
 		// 最大に到達していれば、機能を無効にする
-		if (_powerUpCount >= 998) {
+		if (_powerUpCount >= ValueData.STATUS_LV_MAX) {
 			_isEnabled = false;
 
 			// アップボタンを隠す

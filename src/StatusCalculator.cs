@@ -64,7 +64,7 @@ public static class StatusCalculator
         if (statusType == TypeData.StatusType.Speed)
         {
             // Ignores status and derives speed from the count alone, e.g. count 9 gives 5.05.
-            return 5f + MOVE_SPEED_ADD_VALUE * (powerUpCount+1);
+            return GameDataKeyAndDefult.SPEED_DEFULT + MOVE_SPEED_ADD_VALUE * (powerUpCount+1);
         }
         
         // 金額取得率
@@ -90,12 +90,12 @@ public static class StatusCalculator
     public static float GetStatus(TypeData.StatusType statusType, int powerUpCount)
     {
         // Every stat starts at 1 except Speed, which starts at 5.
-        float status = 1;
+        float status = GameDataKeyAndDefult.STATUS_DEFULT;
 
         // 移動速度
         if (statusType == TypeData.StatusType.Speed)
         {
-            status = 5f;
+            status = GameDataKeyAndDefult.SPEED_DEFULT;
         }
 
         // Replays each upgrade in order, so the cost is O(powerUpCount) per call; zero returns the

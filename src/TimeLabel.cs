@@ -27,7 +27,7 @@ public class TimeLabel : MonoBehaviour
 		_redColor.g = 0; // 赤色の初期化
 
 		// 残り10秒で点灯
-		_animationStartTime = 10;
+		_animationStartTime = ValueData.TIME_LABEL_ANIMATION_STATRT_TIME;
 		
 		// アニメーションコンポーネントの初期化
 		foreach (UITweener tweener in _animationList) {
@@ -42,7 +42,7 @@ public class TimeLabel : MonoBehaviour
 	{
 		// ラベルの色と点滅開始の秒数を元に戻す
 		_label.color = _normalColor;
-		_animationStartTime = 10;
+		_animationStartTime = ValueData.TIME_LABEL_ANIMATION_STATRT_TIME;
 		SetTime (time);
 	}
 

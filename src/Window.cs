@@ -26,10 +26,10 @@ public class Window : MonoBehaviour
     public virtual void Open()
     {
 		// アニメーションの設定
-		TweenAlpha.Begin (gameObject, 0.2f, 1.0f);
+		TweenAlpha.Begin (gameObject, ValueData.WINDOW_ANIMATION_TIME, 1.0f);
 		// The 0.3 s delay applies to the tween that Begin has just reused or added on this object.
 		// Closing sets it back to zero so that closing is not delayed.
-		GetComponent<TweenAlpha> ().delay = 0.3f;
+		GetComponent<TweenAlpha> ().delay = ValueData.WINDOW_OPEN_DELAY_TIME;
 
 		_isOpen = true;
     }
@@ -39,7 +39,7 @@ public class Window : MonoBehaviour
 	/// </summary>
 	public virtual void Close()
 	{
-		TweenAlpha.Begin (gameObject, 0.2f, 0.0f);
+		TweenAlpha.Begin (gameObject, ValueData.WINDOW_ANIMATION_TIME, 0.0f);
 		GetComponent<TweenAlpha> ().delay = 0.0f;
 		
 		_isOpen = false;
