@@ -34,7 +34,7 @@ public class AttackDirector : MonoBehaviour
         {
             animationName = PlayerAnimation.AnimationType.Attack3.ToString();
         }
-        GameObject effect = GameManager.Instance.GetEffect
+        GameManager.Instance.GetEffect
         (
             animationName,
             enemy.Center.transform.position,

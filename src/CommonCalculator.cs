@@ -12,7 +12,7 @@ public static class CommonCalculator {
 	public static int DetermineFromPercentList(List<int> perList){
 		var floatList = new List<float>();
 		foreach(var a in perList){
-			floatList.Add((float)a);
+			floatList.Add(a);
 		}
 		return DetermineFromPercentList(floatList);
 	}
@@ -63,7 +63,7 @@ public static class CommonCalculator {
 		if(percent.ToString(CultureInfo.InvariantCulture).IndexOf(".") > 0){
 			decimalNum = percent.ToString(CultureInfo.InvariantCulture).Split (".")[1].Length;
 		}
-		int base100 = (int)Mathf.Pow(10f, (float)decimalNum);
+		int base100 = (int)Mathf.Pow(10f, decimalNum);
 		int compbase = 100 * base100;
 		int perbase = (int)(base100 * percent);
 		return perbase > Random.Range(0, compbase);

@@ -145,7 +145,7 @@ public class Enemy : Character
         // Effect spawns at the enemy's x with y and z at zero.
         Vector3 position = Vector3.zero;
         position.x = this.transform.position.x;
-        GameObject go = GameManager.Instance.GetEffect("Destory", position, Quaternion.Euler(0, 0, -90));
+        GameManager.Instance.GetEffect("Destory", position, Quaternion.Euler(0, 0, -90));
         SEManager.Instance.PlaySE("SE_Destory");
     }
     #endregion

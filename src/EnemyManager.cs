@@ -90,7 +90,7 @@ public class EnemyManager : SingletonMonoBehaviour<EnemyManager>
 			}
             
 			// 現れるエフェクトを作る
-			GameObject appearanceEffect = GameManager.Instance.GetEffect("EnemyAppearance", enemy.transform.position, Quaternion.identity);
+			GameManager.Instance.GetEffect("EnemyAppearance", enemy.transform.position, Quaternion.identity);
 
 			// 敵の数を進める
 			_enemyCount += 1;
@@ -128,7 +128,7 @@ public class EnemyManager : SingletonMonoBehaviour<EnemyManager>
 		{
 			 SEManager.Instance.PlaySE("SE_Smoke");
 			// けむり
-			 GameObject smokeEffect = GameManager.Instance.GetEffect("SmokeEffect", enemy.transform.position, Quaternion.identity);
+			 GameManager.Instance.GetEffect("SmokeEffect", enemy.transform.position, Quaternion.identity);
 			_enemyObjectPool.Release(enemy);
 		}
 

@@ -140,7 +140,7 @@ public class GameManager : SingletonMonoBehaviour<GameManager>
 		}
 
 		// リワード倍率を計算
-		double rewardRate = UnityEngine.Random.Range((float)REWARD_COIN_RATE_AVERAGE - REWARD_COIN_RATE_RAGE, (float)REWARD_COIN_RATE_AVERAGE + REWARD_COIN_RATE_RAGE);
+		double rewardRate = UnityEngine.Random.Range(REWARD_COIN_RATE_AVERAGE - REWARD_COIN_RATE_RAGE, REWARD_COIN_RATE_AVERAGE + REWARD_COIN_RATE_RAGE);
 		// リワードコインを計算
 		_rewardCoin = Mathf.Min((int)(acquiredCoin * rewardRate), ValueData.COIN_MAX);
 	}

@@ -65,7 +65,7 @@ public class OutsideDestory : OutsideProcess
 
         // The effect is turned to face the direction of travel.
         var wallRotation = Quaternion.Euler(0, 0, CommonCalculator.GetAim(enemyPostion, enemyPostion + velocity));
-        var effect = GameManager.Instance.GetEffect("Destory", newPos, wallRotation);
+        GameManager.Instance.GetEffect("Destory", newPos, wallRotation);
         SEManager.Instance.PlaySE("SE_Destory", 0f, 1f);
 
         EnemyManager.Instance.DestoryEnemy(_enemyObject);

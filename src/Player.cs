@@ -124,8 +124,7 @@ public class Player : Character
         StartCoroutine(MonoBehaviorExtentsion.DelayMethod(this, _gameEndDelay, () =>
         {
             // 上に飛ばす
-            Vector3 force = LAST_ADD_FORCE;
-            _rigidbody.AddForce(force);
+            _rigidbody.AddForce(LAST_ADD_FORCE);
             // Gravity off so the upward push carries the player off screen.
             _rigidbody.useGravity = false;
 

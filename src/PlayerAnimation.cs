@@ -179,7 +179,7 @@ public class PlayerAnimation : MonoBehaviour
         // ジャンプエフェクト
         if (_currentAnimation == AnimationType.Jump)
         {
-            GameObject effect = GameManager.Instance.GetEffect
+            GameManager.Instance.GetEffect
             (
                 _currentAnimation.ToString(),
                 _player.gameObject.transform.position,

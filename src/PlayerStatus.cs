@@ -49,8 +49,7 @@ public class PlayerStatus : MonoBehaviour
         // ステータス取得
         foreach (TypeData.StatusType type in System.Enum.GetValues(typeof(TypeData.StatusType)))
         {
-            float value = GameDataManager.Instance.LoadStatus(type);
-            _statusDic[type] = value;
+            _statusDic[type] = GameDataManager.Instance.LoadStatus(type);
         }
 
         // のけぞり設定

@@ -145,9 +145,7 @@ public class ShadowProjector : MonoBehaviour
             Vector3 bodyCenter = set.TargetCenter.transform.position + RAY_START_POINT;
             Vector3 targetPoint = set.TargetCenter.transform.position;
 
-            //正規化前
-            Vector3 pre_direction = CommonCalculator.GetDirection(bodyCenter, targetPoint);
-            Vector3 direction = pre_direction.normalized;
+            Vector3 direction = CommonCalculator.GetDirection(bodyCenter, targetPoint).normalized;
 
             //光線を飛ばす
             RaycastHit hit;
