@@ -160,8 +160,8 @@ public class Coin : MonoBehaviour
         var serialCount = GameManager.Instance.GetSerialCoinCount();
         // Pitch rises 0.002 for each coin in a row and stops at 1.1; for example, 30 coins gives
         // 1.06, and 50 or more gives 1.1.
-        var pith = Mathf.Min(SE_PITCH_DEFULT + (serialCount * SE_PITCH_ADD_VALUE), SE_PITCH_MAX);
-        SEManager.Instance.PlaySE("SE_GetCoin", serialCount * SE_DELAY, pith);
+        var pitch = Mathf.Min(SE_PITCH_DEFULT + (serialCount * SE_PITCH_ADD_VALUE), SE_PITCH_MAX);
+        SEManager.Instance.PlaySE("SE_GetCoin", serialCount * SE_DELAY, pitch);
 
         var effect = GameManager.Instance.GetEffect("GetCoinEffect", transform.position, Quaternion.identity);
         var particleList = effect.GetComponentsInChildren<ParticleSystem>();

@@ -11,8 +11,8 @@ public static class CommonCalculator {
 	/// <param name="perList">パーセントリスト</param>
 	public static int DetermineFromPercentList(List<int> perList){
 		var floatList = new List<float>();
-		foreach(var a in perList){
-			floatList.Add(a);
+		foreach(var per in perList){
+			floatList.Add(per);
 		}
 		return DetermineFromPercentList(floatList);
 	}

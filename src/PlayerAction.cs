@@ -188,12 +188,12 @@ public class PlayerAction : MonoBehaviour
     /// <returns>ターゲット回転方向</returns>
     public Quaternion GetTargetRotation()
     {
-        Quaternion tmp = transform.rotation;
+        Quaternion savedRotation = transform.rotation;
         // Temporarily turns the transform to read the yaw, then restores it.
         transform.LookAt(_player.TargetHolder.Target.TargetedEnemyPosition);
         Vector3 rotation = Vector3.zero;
         rotation.y = transform.rotation.eulerAngles.y; // Y軸のみ取得
-        transform.rotation = tmp;
+        transform.rotation = savedRotation;
 
         return Quaternion.Euler(rotation);
     }

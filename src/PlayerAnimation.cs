@@ -49,12 +49,12 @@ public class PlayerAnimation : MonoBehaviour
     /// </summary>
     static PlayerAnimation()
     {
-        List<AnimationType> _animationList = new List<AnimationType>();
-        _animationList.Add(AnimationType.Attack1);
-        _animationList.Add(AnimationType.Attack2);
-        _animationList.Add(AnimationType.Attack3);
-        _animationList.Add(AnimationType.JumpAttack);
-        ATTACK_ANIMATION_LIST = _animationList;
+        List<AnimationType> animationList = new List<AnimationType>();
+        animationList.Add(AnimationType.Attack1);
+        animationList.Add(AnimationType.Attack2);
+        animationList.Add(AnimationType.Attack3);
+        animationList.Add(AnimationType.JumpAttack);
+        ATTACK_ANIMATION_LIST = animationList;
     }
 
     private int _animationCount; // アニメーションした回数

@@ -39,21 +39,21 @@ public class SEManager : AudioManager<SEManager>
         // is dropped.
         if (_isMute)return;
 		
-		foreach(AudioSource _tempAudioSource in _audioSourceList)
+		foreach(AudioSource audioSource in _audioSourceList)
 		{
-			if(_tempAudioSource.isPlaying)continue;
-			Play(_tempAudioSource,pitch,seName);
+			if(audioSource.isPlaying)continue;
+			Play(audioSource,pitch,seName);
 			
 			return;
 		}
 
         // When every source is busy, the first one playing "SE_GetCoin" is taken over. If none is,
         // the effect is dropped.
-        foreach (AudioSource _tempAudioSource in _audioSourceList)
+        foreach (AudioSource audioSource in _audioSourceList)
         {
-            if (_tempAudioSource.clip.name == "SE_GetCoin")
+            if (audioSource.clip.name == "SE_GetCoin")
             {
-                Play(_tempAudioSource, pitch, seName);
+                Play(audioSource, pitch, seName);
 
                 break;
             }
@@ -72,16 +72,16 @@ public class SEManager : AudioManager<SEManager>
     /// </summary>
     public void StopSE(string seName)
     {
-        foreach (AudioSource _tempAudioSource in _audioSourceList)
+        foreach (AudioSource audioSource in _audioSourceList)
         {
             // Sources that have never played have no clip.
-            if (!_tempAudioSource.clip) continue;
+            if (!audioSource.clip) continue;
 
-            if (_tempAudioSource.clip.name == seName)
+            if (audioSource.clip.name == seName)
             {
                 Debug.Log("stop");
 
-                _tempAudioSource.Stop();
+                audioSource.Stop();
             }
         }
     }

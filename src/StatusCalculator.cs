@@ -25,14 +25,14 @@ public static class StatusCalculator
     public static int GetPowerUpCost(int powerUpCount)
     {
         // The formula is 1-based, so count 0 prices the first upgrade.
-        int powerUpCount2 = powerUpCount + 1;
+        int powerUpLevel = powerUpCount + 1;
         // Example: count 0 gives 23.37 * 1^1.90 = 23; count 1 gives about 23.37 * 3.73 = 87.
-        float powerUpCost = COST_COEFFICIENT * Mathf.Pow(powerUpCount2, COST_MAIN_MULTIPLIER);
+        float powerUpCost = COST_COEFFICIENT * Mathf.Pow(powerUpLevel, COST_MAIN_MULTIPLIER);
 
         // 一定回数を越えたらサブの乗数分を加算する
-        if (powerUpCount2 > COST_SUB_MULTIPLIER_ORDER) 
+        if (powerUpLevel > COST_SUB_MULTIPLIER_ORDER) 
         {
-            powerUpCost += Mathf.Pow(powerUpCount2 - COST_SUB_MULTIPLIER_ORDER, COST_SUB_MULTIPLIER);
+            powerUpCost += Mathf.Pow(powerUpLevel - COST_SUB_MULTIPLIER_ORDER, COST_SUB_MULTIPLIER);
         }
 
         // Truncates toward zero; a very large count makes the float exceed int range and the cast
