@@ -10,7 +10,7 @@ public class GameStatePlayingGame : BasicState
     /// Control, gravity scaling and music begin this long after entry, after the player is shown at
     /// 0.2 seconds.
     /// </summary>
-    private const float GAME_START_DELAY = 1.3000001f;
+    private const float GAME_START_DELAY = PLAYER_ACTIVE_DELAY + 1.1f;
     private const float SERIAL_COIN_LIMIT = 0.5f;
 
     private const float LAST_BGM_PITCH = 1.4f;
